@@ -74,7 +74,7 @@ public class LevelModeTarget : MonoBehaviour
             // panel and the 20-gold reward to once per scene.
             if (killPigAmount >= 1)
             {
-                PlayerPrefs.SetInt("Level", 0);
+                PlayerPrefs.SetInt("Level0", 1);
                 if (canDo)
                 {
                     taskStateTextOk.transform.localScale = Vector3.one;

@@ -449,6 +449,12 @@ public class Move : MonoBehaviour
         {
             drinkPic.SetActive(true);
         }
+        // The attack flag holds from the attack's Update to the next one, so each attack hits the
+        // touched animal once.
+        if (anm.GetBool("atk"))
+        {
+            other.SendMessage("Hurted", 50f);
+        }
     }
 
     private void OnTriggerExit(Collider other)
