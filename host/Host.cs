@@ -106,12 +106,21 @@ public static class Host
                 {
                     Engine.Leave(player, left);
                 }
+                else
+                {
+                    Console.WriteLine("no object " + w[1]);
+                }
                 break;
             case "show":
                 Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
-                foreach (GameObject go in Engine.Objects.Where(g => w.Length < 2 || g.name == w[1]))
+                GameObject[] shown = Engine.Objects.Where(g => w.Length < 2 || g.name == w[1]).ToArray();
+                foreach (GameObject go in shown)
                 {
                     Console.WriteLine(Describe(go));
+                }
+                if (shown.Length == 0)
+                {
+                    Console.WriteLine("no object " + w[1]);
                 }
                 break;
             case "pref":

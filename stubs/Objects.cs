@@ -88,11 +88,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        public bool activeSelf
-        {
-            get { return active; }
-        }
-
         public bool activeInHierarchy
         {
             get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -255,11 +250,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool started;
 

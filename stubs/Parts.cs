@@ -18,7 +18,7 @@ namespace UnityEngine
         public static float volume = 1f;
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public float pitch = 1f;
         public bool isPlaying { get; private set; }
@@ -28,7 +28,7 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    public class Animator : Behaviour
+    public class Animator : Component
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 

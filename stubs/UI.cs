@@ -43,11 +43,10 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
-    public class Image : Behaviour
+    public class Image : Component
     {
         float fill = 1f;
         public Sprite sprite;
-        public Color color = new Color(1, 1, 1, 1);
 
         public float fillAmount
         {
@@ -61,13 +60,13 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Text : Behaviour
+    public class Text : Component
     {
         public string text = "";
         public Color color = new Color(1, 1, 1, 1);
     }
 
-    public class Slider : Behaviour
+    public class Slider : Component
     {
         float current;
 
@@ -83,7 +82,7 @@ namespace UnityEngine.UI
         public Sprite pressedSprite;
     }
 
-    public class Button : Behaviour
+    public class Button : Component
     {
         public Events.UnityEvent onClick = new Events.UnityEvent();
         public SpriteState spriteState;

@@ -44,9 +44,9 @@ public class MenuTests : Play
         Run("click closeModeSelectBt");
         Assert.Equal(0, Scale("selectLvBg"));
         Assert.Contains("interstitial ad", Run("click lvModeBt"));
-        Assert.True(Obj("LevelsBg").activeSelf);
+        Assert.True(Obj("LevelsBg").activeInHierarchy);
         Run("click CloseLvBgBt");
-        Assert.False(Obj("LevelsBg").activeSelf);
+        Assert.False(Obj("LevelsBg").activeInHierarchy);
         Assert.Contains("interstitial ad", Run("click freeModeBt", "frames 1"));
         Assert.Equal("Loading", Scene);
     }
@@ -57,11 +57,11 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("Level1", 1);
         Host.Start("Menu");
         Run("frames 1");
-        Assert.True(Obj("lockLv2").activeSelf);
-        Assert.False(Obj("lockLv3").activeSelf);
+        Assert.True(Obj("lockLv2").activeInHierarchy);
+        Assert.False(Obj("lockLv3").activeInHierarchy);
         Assert.Contains("rewarded ad LockLev", Run("call Menu UnLock 3"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level3"));
-        Assert.False(Obj("lockLv5").activeSelf);
+        Assert.False(Obj("lockLv5").activeInHierarchy);
         Run("click lv4", "frames 1");
         Assert.Equal("kbull", PlayerPrefs.GetString("LevelName"));
         Assert.Equal("LoadLvMode", Scene);
@@ -102,7 +102,7 @@ public class MenuTests : Play
         Assert.Equal(800, PlayerPrefs.GetInt("GameCredits"));
         Assert.Equal(2, PlayerPrefs.GetInt("FuHuoBi"));
         Assert.Equal("800", TextOf("moneyShopGolds"));
-        Assert.True(Obj("buyOk(Clone)").activeSelf);
+        Assert.True(Obj("buyOk(Clone)").activeInHierarchy);
     }
 
     [Fact]
@@ -123,14 +123,14 @@ public class MenuTests : Play
         Assert.Equal(1, Scale("shop"));
         Run("call Menu CloseShop", "click OpenMoneyShop");
         Assert.Equal(0, Scale("shop"));
-        Assert.True(Obj("moneyShopUI").activeSelf);
+        Assert.True(Obj("moneyShopUI").activeInHierarchy);
         Run("click CloseMoneyShop", "call Menu PropertyRise");
-        Assert.False(Obj("moneyShopUI").activeSelf);
+        Assert.False(Obj("moneyShopUI").activeInHierarchy);
         Assert.Equal(1, Scale("LvUpBG"));
         Run("click LvupGotoShop");
         Assert.Equal(0, Scale("LvUpBG"));
         Assert.Equal(1, Scale("shop"));
-        Assert.True(Obj("moneyShopUI").activeSelf);
+        Assert.True(Obj("moneyShopUI").activeInHierarchy);
         Run("call Menu PropertyRise", "call Menu CloseLvUop");
         Assert.Equal(0, Scale("LvUpBG"));
         Assert.Contains("customer service", Run("call KeFuScripts KeFuBtn"));
@@ -148,21 +148,21 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("GameCredits", 200);
         Host.Start("Menu");
         Run("frames 1");
-        Assert.True(Obj("u3").activeSelf);
+        Assert.True(Obj("u3").activeInHierarchy);
         Run("click buyskin1Button", "frames 1");
         Assert.Equal(50, PlayerPrefs.GetInt("GameCredits"));
         Assert.Equal("50", TextOf("skinShopShowMoney"));
         Assert.Equal("s1", PlayerPrefs.GetString("NowSkin"));
-        Assert.True(Obj("u1").activeSelf);
-        Assert.False(Obj("u3").activeSelf);
+        Assert.True(Obj("u1").activeInHierarchy);
+        Assert.False(Obj("u3").activeInHierarchy);
         Run("click buyskin2Button", "click buyskin2Button", "frames 1");
         Assert.Equal("", PlayerPrefs.GetString("hasBuySkin2"));
         Assert.Equal(1, Obj("lackPos").transform.childCount);
         Run("click buyskin3Button", "click buyskin1Button", "frames 1");
         Assert.Equal(50, PlayerPrefs.GetInt("GameCredits"));
-        Assert.True(Obj("u1").activeSelf);
+        Assert.True(Obj("u1").activeInHierarchy);
         Run("click buyskin3Button", "frames 1");
-        Assert.True(Obj("u3").activeSelf);
+        Assert.True(Obj("u3").activeInHierarchy);
         Assert.Equal("unusePic1", Obj("buyskin3Button").GetComponent<Image>().sprite.name);
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -52,12 +53,12 @@ public class PlayTests : Play
         Assert.Equal(0.005f, hug - Fill("hug"), 3);
         SetFill("thr", 0.3f);
         Run("frames 1");
-        Assert.True(Obj("thrstyNotice").activeSelf);
-        Assert.False(Obj("hugNotice").activeSelf);
-        Assert.False(Obj("diePic").activeSelf);
+        Assert.True(Obj("thrstyNotice").activeInHierarchy);
+        Assert.False(Obj("hugNotice").activeInHierarchy);
+        Assert.False(Obj("diePic").activeInHierarchy);
         SetFill("hug", 0);
         string log = Run("frames 20");
-        Assert.True(Obj("diePic").activeSelf);
+        Assert.True(Obj("diePic").activeInHierarchy);
         Assert.Single(Regex.Matches(log, "CN_Manager notice"));
     }
 
@@ -67,15 +68,15 @@ public class PlayTests : Play
         StartFreeMode();
         SetFill("hp", 0);
         Run("frames 1", "call Move UseFHB", "frames 1");
-        Assert.True(Obj("diePic").activeSelf);
+        Assert.True(Obj("diePic").activeInHierarchy);
         PlayerPrefs.SetInt("FuHuoBi", 1);
         Run("call Move UseFHB", "frames 1");
-        Assert.False(Obj("diePic").activeSelf);
+        Assert.False(Obj("diePic").activeInHierarchy);
         Assert.Equal(0, PlayerPrefs.GetInt("FuHuoBi"));
         Assert.True(Fill("hp") > 0.99f && Fill("thr") > 0.99f);
         SetFill("thr", 0);
         Assert.Contains("CN_Manager notice", Run("frames 1"));
-        Assert.True(Obj("diePic").activeSelf);
+        Assert.True(Obj("diePic").activeInHierarchy);
     }
 
     [Fact]
@@ -152,15 +153,15 @@ public class PlayTests : Play
     public void DrinkingAtTheWaterFillsThirst()
     {
         StartFreeMode();
-        Assert.False(Obj("drinkButton").activeSelf);
+        Assert.False(Obj("drinkButton").activeInHierarchy);
         SetFill("thr", 0.5f);
         Run("touch wc1", "frames 1", "down drinkButton", "frames 100");
-        Assert.True(Obj("drinkButton").activeSelf);
+        Assert.True(Obj("drinkButton").activeInHierarchy);
         Assert.True(Fill("drinkBar") < 0.01f);
         Run("frames 260");
         Assert.True(Fill("thr") > 0.99f);
         Run("leave wc1", "frames 1");
-        Assert.False(Obj("drinkButton").activeSelf);
+        Assert.False(Obj("drinkButton").activeInHierarchy);
     }
 
     [Fact]
@@ -224,11 +225,13 @@ public class PlayTests : Play
             Assert.Equal(3, GameObject.FindGameObjectsWithTag(kind).Length);
         }
         Transform player = Obj("player").transform;
-        foreach (GameObject animal in GameObject.FindGameObjectsWithTag("bear"))
+        GameObject[] animals = Engine.Objects.Where(g => g.name.EndsWith("(Clone)") && g.tag != "Untagged").ToArray();
+        float[] before = animals.Select(a => Vector3.Distance(a.transform.position, player.position)).ToArray();
+        Assert.Contains(before, d => d >= 44);
+        Run("frames 100");
+        for (int i = 0; i < animals.Length; i++)
         {
-            float far = Vector3.Distance(animal.transform.position, player.position);
-            Run("frames 100");
-            Assert.True(far < 40 || Vector3.Distance(animal.transform.position, player.position) < far - 1);
+            Assert.True(before[i] < 44 || Vector3.Distance(animals[i].transform.position, player.position) < before[i] - 1);
         }
     }
 
@@ -279,8 +282,8 @@ public class PlayTests : Play
         Assert.Equal(20, PlayerPrefs.GetInt("GameCredits"));
         Assert.Contains("interstitial ad", Run("call LvFinal BackToMenu", "frames 2"));
         Assert.Equal("Menu", Scene);
-        Assert.False(Obj("lockLv2").activeSelf);
-        Assert.True(Obj("lockLv3").activeSelf);
+        Assert.False(Obj("lockLv2").activeInHierarchy);
+        Assert.True(Obj("lockLv3").activeInHierarchy);
     }
 
     [Fact]
