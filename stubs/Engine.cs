@@ -58,6 +58,7 @@ namespace UnityEngine
             foreach (GameObject go in objects)
             {
                 go.destroyed = true;
+                go.components.ForEach(c => c.destroyed = true);
             }
             objects.Clear();
             destroys.Clear();

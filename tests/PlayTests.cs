@@ -22,13 +22,12 @@ public class PlayTests : Play
         return task;
     }
 
-    // Shortens the current task's time so that it runs out, and gives the one that follows.
-    static MonoBehaviour TimeOut()
+    // Shortens the current task's time so that it runs out and the next one follows.
+    static void TimeOut()
     {
         MonoBehaviour task = CurrentTask();
         task.GetType().GetField("taskTime").SetValue(task, 0.01f);
         Host.Run("frames 2");
-        return CurrentTask();
     }
 
     static T TaskUp<T>() where T : MonoBehaviour
