@@ -98,6 +98,8 @@ public static class Host
             case "touch":
                 if (Named(w[1]) is GameObject touched && player != null)
                 {
+                    // Touching needs the player beside it.
+                    player.transform.position = touched.transform.position;
                     Engine.Touch(player, touched);
                 }
                 break;

@@ -77,7 +77,7 @@ public class Goat : MonoBehaviour
                 canplay = false;
             }
         }
-        if (player.GetComponent<Move>().isEat == true && canBeEat)
+        if (player.GetComponent<Move>().isEat == true && canBeEat && distanceContro < distance)
         {
             GameObject.FindGameObjectWithTag("hug").GetComponent<Image>().fillAmount += 1;
             Destroy(gameObject,0.8f);

@@ -39,11 +39,11 @@ public class LevelModeTarget : MonoBehaviour
 
     /// <summary>
     /// Runs every frame in every level. It shows the fail panel by scale and mutes all audio
-    /// through AudioListener.volume.
+    /// through AudioListener.volume; canDo is still true while this level's goal is unmet.
     /// </summary>
     void Fail()
     {
-        if (player.isFirstDie == true && killPigAmount < 1)
+        if (player.isFirstDie == true && canDo)
         {
             taskOverGetText.transform.localScale = Vector3.zero;
             taskStateTextFail.transform.localScale = Vector3.one;

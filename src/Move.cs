@@ -15,8 +15,8 @@ public class Move : MonoBehaviour
     // 攻击间隔
     public float atkInterval = 1.0F;
     /// <summary>
-    /// Seconds since the last attack window opened. FixedUpdate adds to it and resets it to zero
-    /// after atkInterval.
+    /// Seconds since the last attack or the last attack window opened. FixedUpdate adds to it and
+    /// resets it to zero after atkInterval; an attack resets it too.
     /// </summary>
     private float atkS;
     private bool canAtk = true;
@@ -324,6 +324,7 @@ public class Move : MonoBehaviour
             Atk();
             GameObject.FindGameObjectWithTag("ep").GetComponent<UnityEngine.UI.Image>().fillAmount -= 0.1f;
             canAtk = false;
+            atkS = 0.0F;
             if (!ad1.isPlaying)
             {
                 ad1.PlayOneShot(atkclip);

@@ -115,11 +115,11 @@ public class Pig : MonoBehaviour
             }
         }
 
-        // isEat is true while the player holds eat with a full progress bar, so every dead animal
-        // in the scene is consumed at once, each frame, until it is destroyed.
+        // isEat is true while the player holds eat with a full progress bar, so the dead animal
+        // within reach is consumed each frame until it is destroyed.
         if (player.GetComponent<Move>().isEat)
         {
-            if (canBeEat)
+            if (canBeEat && LookOver < distance)
             {
                 //吃掉 加饱食度
                 GameObject.FindGameObjectWithTag("hug").GetComponent<UnityEngine.UI.Image>().fillAmount += 1f;

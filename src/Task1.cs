@@ -48,8 +48,7 @@ public class Task1 : MonoBehaviour
         // Whole seconds as MM:SS. For example, 125.7 s becomes 02:05.
         transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60); ;
 
-        // The "/3" is fixed text, so the label does not follow targetAmount if that is changed.
-        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killPigsAmount + "/3";
+        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killPigsAmount + "/" + targetAmount;
         // The check is for equality, so overshooting the target never finishes the task. canDo
         // ensures XP is granted only once during the 2 s before removal.
         if (killPigsAmount== targetAmount&& canDo)

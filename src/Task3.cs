@@ -49,8 +49,7 @@ public class Task3 : MonoBehaviour
         // Whole seconds as MM:SS. For example, 180 s becomes 03:00.
         transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60); ;
 
-        // The "/1" is fixed text, so the label does not follow targetAmount if that is changed.
-        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killBearsAmount + "/1";
+        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killBearsAmount + "/" + targetAmount;
         // The check is for equality, so overshooting the target never finishes the task. canDo
         // ensures XP is granted only once during the 2 s before removal.
         if (killBearsAmount == targetAmount && canDo)

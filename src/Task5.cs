@@ -51,9 +51,9 @@ public class Task5 : MonoBehaviour {
 
 		// The int cast comes before the division, so 125.7 seconds shows as 02:05.
 		transform.GetChild (0).GetChild (0).GetChild (0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
-		transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = (int)runAmount + "/1000";
+		transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = (int)runAmount + "/" + targetAmount;
 		// canDo keeps the XP grant to once while the object waits two seconds to be destroyed.
-		if (runAmount == targetAmount&&canDo) {
+		if (runAmount >= targetAmount&&canDo) {
 			print ("task5 finished");
 			taskfinish.transform.localScale = Vector3.one;
 			exp.text = addExp + "XP";

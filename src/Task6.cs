@@ -45,7 +45,7 @@ public class Task6 : MonoBehaviour {
 		}
 			
 		transform.GetChild (0).GetChild (0).GetChild (0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
-		transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = drinkAmount + "/1";
+		transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = drinkAmount + "/" + targetAmount;
 		// canDo keeps the XP grant to once during the two-second destroy delay.
 		if (drinkAmount == targetAmount&&canDo) {
 			print ("task6 finished");

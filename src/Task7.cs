@@ -38,8 +38,7 @@ public class Task7 : MonoBehaviour {
 		}
 		
 		transform.GetChild (0).GetChild (0).GetChild (0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
-		// The "/2" is fixed text and does not follow targetAmount.
-		transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killgoatsAmount + "/2";
+		transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killgoatsAmount + "/" + targetAmount;
 		// Fires when the count equals targetAmount exactly. canDo blocks repeats during the
 		// two-second destroy delay.
 		if (killgoatsAmount == targetAmount&&canDo) {

@@ -74,7 +74,7 @@ public class Wolf : MonoBehaviour {
 				canplay = false;
 			}
 		}
-		if (player.GetComponent<Move> ().isEat && canBeEat) {
+		if (player.GetComponent<Move> ().isEat && canBeEat && dis < distance) {
 			// Adds 1 to the hunger fill, which Image clamps to 1.
 			GameObject.FindGameObjectWithTag ("hug").GetComponent<Image> ().fillAmount++;
 			Destroy (gameObject, 0.8f);

@@ -189,10 +189,13 @@ public class PlayTests : Play
         Assert.Equal(1, task.killPigsAmount);
         Assert.Equal(new Vector2(80, 80), Obj("eatButton").GetComponent<RectTransform>().sizeDelta);
         Assert.Equal(1, Scale("eatprogress"));
+        Goat elsewhere = Obj("goat(Clone)").GetComponent<Goat>();
+        elsewhere.canBeEat = true;
         SetFill("hug", 0.5f);
         Run("hold eatButton", "frames 100");
         Assert.True(Fill("hug") > 0.99f);
         Assert.False(pig);
+        Assert.True(elsewhere);
         Assert.Equal("LV.1", TextOf("lvtext"));
         Assert.InRange(PlayerPrefs.GetInt("PlayerExp"), 5, 9);
         Run("call HitMove HitM");
@@ -250,6 +253,10 @@ public class PlayTests : Play
         Run("frames 105");
         Assert.False(task);
         Assert.NotNull(CurrentTask());
+        Task5 run = TaskUp<Task5>();
+        run.runAmount = 999.9f;
+        Run("hold runButton", "frames 5");
+        Assert.Equal(1, Scale("TaskFinished"));
     }
 
     [Fact]
@@ -322,5 +329,8 @@ public class PlayTests : Play
         {
             Assert.Equal(1, PlayerPrefs.GetInt(unlocks));
         }
+        SetFill("hp", 0);
+        Run("frames 2");
+        Assert.Equal(0, Scale("taskStateTextFail"));
     }
 }
