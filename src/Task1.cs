@@ -46,7 +46,7 @@ public class Task1 : MonoBehaviour
             Destroy(gameObject);
         }
         // Whole seconds as MM:SS. For example, 125.7 s becomes 02:05.
-        transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60); ;
+        transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60);
 
         transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killPigsAmount + "/" + targetAmount;
         // The check is for equality, so overshooting the target never finishes the task. canDo

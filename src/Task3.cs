@@ -47,7 +47,7 @@ public class Task3 : MonoBehaviour
             Destroy(gameObject);
         }
         // Whole seconds as MM:SS. For example, 180 s becomes 03:00.
-        transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60); ;
+        transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60);
 
         transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killBearsAmount + "/" + targetAmount;
         // The check is for equality, so overshooting the target never finishes the task. canDo

@@ -46,7 +46,7 @@ public class Task4 : MonoBehaviour
             Destroy(gameObject);
         }
         // Whole seconds as MM:SS. For example, 150 s becomes 02:30.
-        transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60); ;
+        transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60);
 
         transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killBullsAmount + "/" + targetAmount;
         // The check is for equality, so overshooting the target never finishes the task. canDo

@@ -41,7 +41,7 @@ public class Wolf : MonoBehaviour {
 		}
 		// Walks toward the player only while alive and at least 30 units away.
 		if ( !isDie&&dis >= 30) {
-			transform.Translate(	       Vector3.forward * fspeed * Time.deltaTime);
+			transform.Translate(Vector3.forward * fspeed * Time.deltaTime);
 			transform.LookAt (player.transform);
 			anm.SetBool("walk",true);
 		} else {
@@ -60,7 +60,7 @@ public class Wolf : MonoBehaviour {
 		}
 
 		if (Hp <= 0) {
-			isDie = true;;
+			isDie = true;
 			canBeEat = true;
 			GetComponent<BoxCollider> ().isTrigger = true;
 			GetComponent<Rigidbody> ().useGravity = false;
