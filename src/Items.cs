@@ -66,7 +66,7 @@ public class Items : MonoBehaviour
                 PlayerPrefs.SetInt("GameCredits", PlayerCredits);
                 PlayerPrefs.SetInt("PlayerLevel", 0);
                 PlayerPrefs.SetInt("PlayerExp", 0);
-                credittxt.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                credittxt.GetComponent<RectTransform>().localScale = Vector3.one;
             }
             // Cleared after the first pass, so the run is banked once even though this is called
             // every frame.

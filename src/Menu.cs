@@ -279,7 +279,7 @@ public class Menu : MonoBehaviour {
     }
 
     public void PropertyRise () {
-        LvUp.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
+        LvUp.GetComponent<RectTransform> ().localScale = Vector3.one;
     }
 
     public void CloseLvUop () {
